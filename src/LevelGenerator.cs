@@ -1,0 +1,83 @@
+using UnityEngine;
+
+/// <summary>
+/// Moves forward on Z and spawns random road tiles as children.
+/// </summary>
+public class LevelGenerator : MonoBehaviour
+{
+    public GameObject Tile1;
+    public GameObject Tile2;
+    public GameObject StartTile;
+    float Index = 0.0f;
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        // Five start tiles eight units apart cover z from -7 to 25.
+        var temp01 = Instantiate(StartTile, transform);
+        temp01.transform.position = new Vector3(0, 0, -7);
+        
+        temp01 = Instantiate(StartTile, transform);
+        temp01.transform.position = new Vector3(0, 0, 1);
+
+        temp01 = Instantiate(StartTile, transform);
+        temp01.transform.position = new Vector3(0, 0, 9);
+
+        temp01 = Instantiate(StartTile, transform);
+        temp01.transform.position = new Vector3(0, 0, 17);
+
+        temp01 = Instantiate(StartTile, transform);
+        temp01.transform.position = new Vector3(0, 0, 25);
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        // Moves 4 units per second along Z, carrying every child tile with it.
+        gameObject.transform.position = (gameObject.transform.position) + new Vector3(0, 0, 4.0f * Time.deltaTime);
+
+        // Compares X, which this script never changes, so this only fires while X stays at or
+        // above Index.
+        if (transform.position.x >= Index)
+        {
+            // Random.Range with ints excludes the max; with arguments reversed the results are
+            // only 1 or 2.
+            int RoadTile = Random.Range(2, 0);
+            #region Road Tile
+            switch (RoadTile)
+            {
+                case 1:
+                    var temp01 = Instantiate(Tile1, transform);
+                    // Assigning position sets a world position, so the tile spawns at z 16
+                    // regardless of parent movement.
+                    temp01.transform.position = new Vector3(0, 0, 16);
+                    break;
+
+                case 0:
+                    var temp02 = Instantiate(Tile2, transform);
+                    temp02.transform.position = new Vector3(0, 0, 16);
+                    break;
+            }
+            #endregion
+
+            #region Road Tile Extension
+            // Same range as above, so case 0 is never chosen here either.
+            int RoadTileExt = Random.Range(2, 0);
+        switch (RoadTileExt)
+            {
+                case 1:
+                    var temp03 = Instantiate(Tile1, transform);
+                    temp03.transform.position = new Vector3(0, 0, 24);
+                    break;
+
+                case 0:
+                    var temp04 = Instantiate(Tile2, transform);
+                    temp04.transform.position = new Vector3(0, 0, 24);
+                    break;
+            }
+            #endregion
+            // Raises the threshold by 15.95, about two 8-unit tiles.
+            Index = Index + 15.95f;
+        }
+    }
+}
