@@ -36,13 +36,11 @@ public class LevelGenerator : MonoBehaviour
         // Moves 4 units per second along Z, carrying every child tile with it.
         gameObject.transform.position = (gameObject.transform.position) + new Vector3(0, 0, 4.0f * Time.deltaTime);
 
-        // Compares X, which this script never changes, so this only fires while X stays at or
-        // above Index.
-        if (transform.position.x >= Index)
+        // Spawns two tiles each time the generator has moved Index units along Z.
+        if (transform.position.z >= Index)
         {
-            // Random.Range with ints excludes the max; with arguments reversed the results are
-            // only 1 or 2.
-            int RoadTile = Random.Range(2, 0);
+            // Random.Range with ints excludes the max, so this gives 0 or 1.
+            int RoadTile = Random.Range(0, 2);
             #region Road Tile
             switch (RoadTile)
             {
@@ -61,8 +59,7 @@ public class LevelGenerator : MonoBehaviour
             #endregion
 
             #region Road Tile Extension
-            // Same range as above, so case 0 is never chosen here either.
-            int RoadTileExt = Random.Range(2, 0);
+            int RoadTileExt = Random.Range(0, 2);
         switch (RoadTileExt)
             {
                 case 1:

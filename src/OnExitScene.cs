@@ -10,6 +10,11 @@ public class OnExitScene : MonoBehaviour
     [SerializeField] public SceneInfo sceneInfo;
     public bool isNextScene = true;
 
+    void Update()
+    {
+        onKeyDown();
+    }
+
     void onKeyDown()
     {
         if(Input.GetKey("e"))
