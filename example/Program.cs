@@ -50,9 +50,12 @@ public static class Game
             else if (words[0] == "press")
             {
                 // A button is clicked during a frame.
-                var screen = Engine.objects.Select(o => o.GetComponent<StartScreen>()).First(s => s != null);
-                typeof(StartScreen).GetMethod(words[1]).Invoke(screen, null);
-                Engine.Frame();
+                var screen = Engine.objects.Select(o => o.GetComponent<StartScreen>()).FirstOrDefault(s => s != null);
+                if (screen != null)
+                {
+                    typeof(StartScreen).GetMethod(words[1])?.Invoke(screen, null);
+                    Engine.Frame();
+                }
             }
             else if (words[0] == "show")
             {

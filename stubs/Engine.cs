@@ -46,7 +46,8 @@ namespace UnityEngine
             fill?.Invoke(index);
         }
 
-        // Runs one frame holding these keys ("a", "escape", "mouse0", ...).
+        // Runs one frame holding these keys ("a", "escape", "mouse0", ...). Components added since the
+        // last frame wake at its start, so the host sets their fields first, as the scene loader does.
         public static void Frame(params string[] keys)
         {
             last = held;
