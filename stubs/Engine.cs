@@ -126,15 +126,17 @@ namespace UnityEngine
 
         public static bool GetKey(KeyCode key) => GetKey(key.ToString().ToLower());
 
-        public static bool GetKeyDown(KeyCode key) => GetKey(key) && !Engine.last.Contains(key.ToString().ToLower());
+        public static bool GetKeyDown(KeyCode key) => KeyDown(key.ToString().ToLower());
 
         public static bool GetKeyUp(string name) => !GetKey(name) && Engine.last.Contains(name);
 
-        public static bool GetMouseButtonDown(int button) => GetKey("mouse" + button) && !Engine.last.Contains("mouse" + button);
+        public static bool GetMouseButtonDown(int button) => KeyDown("mouse" + button);
 
         public static bool GetMouseButtonUp(int button) => GetKeyUp("mouse" + button);
 
         public static float GetAxis(string axis) => axis == "Horizontal" ? Axis("d", "a") : Axis("w", "s");
+
+        static bool KeyDown(string name) => GetKey(name) && !Engine.last.Contains(name);
 
         static float Axis(string plus, string minus) => (GetKey(plus) ? 1 : 0) - (GetKey(minus) ? 1 : 0);
     }
