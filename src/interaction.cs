@@ -36,8 +36,9 @@ public class interaction : MonoBehaviour
             // Restoring first means releasing Q unfreezes the player on the next frame.
             m_Rigidbody.constraints = originalConstraints;
 
-            // GetKey is true on every held frame, so holding E keeps calling LoadScene.
-            if (Input.GetKey("e"))
+            // GetKey is true on every held frame, so holding E keeps calling LoadScene; not while
+            // the pause menu is open, or the next scene would start paused with its menu hidden.
+            if (Input.GetKey("e") && !PauseMenu.GameIsPaused)
             {
                 print("E");
                 SceneManager.LoadScene("Trash");
