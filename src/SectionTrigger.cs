@@ -15,7 +15,7 @@ public class SectionTrigger : MonoBehaviour
         {
             print("Tagged!");
             // Spawned at world rotation identity, not parented to anything.
-            GameObject newSection = Instantiate(roadSection, new Vector3(0.0f, 0.0f, testerZ), Quaternion.identity);
+            Instantiate(roadSection, new Vector3(0.0f, 0.0f, testerZ), Quaternion.identity);
             testerZ = testerZ + addZ;
         }
     }
