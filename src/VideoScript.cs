@@ -26,7 +26,7 @@ public class VideoScript : MonoBehaviour
         PlayVideo();
     }
 
-    void CheckOver(UnityEngine.Video.VideoPlayer vp)
+    void CheckOver(VideoPlayer vp)
     {
         SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex + 1);
     }
