@@ -8,7 +8,7 @@ public class LevelGenerator : MonoBehaviour
     public GameObject Tile1;
     public GameObject Tile2;
     public GameObject StartTile;
-    float Index = 0.0f;
+    float nextSpawnZ = 0.0f;
 
     // Start is called before the first frame update
     void Start()
@@ -36,8 +36,8 @@ public class LevelGenerator : MonoBehaviour
         // Moves 4 units per second along Z, carrying every child tile with it.
         gameObject.transform.position = (gameObject.transform.position) + new Vector3(0, 0, 4.0f * Time.deltaTime);
 
-        // Spawns two tiles each time the generator has moved Index units along Z.
-        if (transform.position.z >= Index)
+        // Spawns two tiles each time the generator reaches nextSpawnZ.
+        if (transform.position.z >= nextSpawnZ)
         {
             // Random.Range with ints excludes the max, so this gives 0 or 1.
             int RoadTile = Random.Range(0, 2);
@@ -74,7 +74,7 @@ public class LevelGenerator : MonoBehaviour
             }
             #endregion
             // Raises the threshold by 15.95, about two 8-unit tiles.
-            Index = Index + 15.95f;
+            nextSpawnZ = nextSpawnZ + 15.95f;
         }
     }
 }
