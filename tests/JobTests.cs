@@ -9,7 +9,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// One test a job of shared/jobs.md, through the example's scenes, then the rules they rest on.
+// One test for each thing the scripts do, through the example's scenes, then the rules they rest on.
 public class JobTests
 {
     readonly StringWriter log = new StringWriter();
